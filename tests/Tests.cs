@@ -10,10 +10,8 @@ using Xunit;
 
 namespace ServiceManagerTray.Tests
 {
-    /// <summary>
-    /// Mono reads MONO_REGISTRY_PATH once a process, so the tests share the copy of the sample data that
-    /// the build puts beside them; none of them writes to it.
-    /// </summary>
+    // Mono reads MONO_REGISTRY_PATH once a process, so the tests share the copy of the sample data
+    // that the build puts beside them; none writes to it.
     public abstract class SampleTest
     {
         static SampleTest()
@@ -88,11 +86,7 @@ namespace ServiceManagerTray.Tests
                 Assert.True(program.WaitForExit(30000));
             }
             var log = Path.Combine(Path.GetTempPath(), "msiexec.log");
-            for (var i = 0; i < 50 && !(File.Exists(log) && File.ReadAllText(log).Contains("/i " + code)); i++)
-            {
-                Thread.Sleep(100);
-            }
-            Assert.Contains("/i " + code, File.ReadAllText(log));
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(log) && File.ReadAllText(log).Contains("/i " + code), 5000));
         }
     }
 }

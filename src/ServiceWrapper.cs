@@ -21,12 +21,10 @@ namespace ServiceManagerTray
         private void LoadDescription()
         {
             // The description comes from HKLM\System\CurrentControlSet\Services\<service name>.
-            RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(@"System");
-            RegKey = RegKey.OpenSubKey(@"CurrentControlSet");
-            RegKey = RegKey.OpenSubKey(@"Services");
-            RegKey = RegKey.OpenSubKey(ServiceController.ServiceName);
+            RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Services\" + ServiceController.ServiceName);
 
             var description = RegKey.GetValue("Description") as string;
+            RegKey.Close();
 
             // A missing Description value becomes an empty string, so the StartsWith check below
             // always has a string to test.
@@ -42,7 +40,6 @@ namespace ServiceManagerTray
                 description = ResourceHelper.LoadWin32Resource(description);
             }
 
-            RegKey.Close();
             this.Description = description;
         }
 

@@ -19,6 +19,7 @@ namespace System.ServiceProcess
             DisplayName = key.GetValue("DisplayName", name) as string;
             state = Equals(key.GetValue("Start"), 2) ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
             Status = state;
+            key.Close();
         }
 
         public string ServiceName { get; private set; }

@@ -19,8 +19,7 @@ namespace ServiceManagerTray
 
             var filename = fields[0].Substring(1);
 
-            var num = fields[1].Substring(1);
-            var num_val = uint.Parse(num);
+            var resourceId = uint.Parse(fields[1].Substring(1));
 
             // Expands variables such as %SystemRoot% before the module is loaded.
             filename = Environment.ExpandEnvironmentVariables(filename);
@@ -28,15 +27,15 @@ namespace ServiceManagerTray
             var library = LoadLibrary(filename);
 
             // The capacity is 1024 + 180 = 1204 characters.
-            StringBuilder lpbuff = new StringBuilder(1024 + 180);
+            StringBuilder buffer = new StringBuilder(1024 + 180);
 
-            LoadString(library, num_val, lpbuff, lpbuff.Capacity + 1);
+            LoadString(library, resourceId, buffer, buffer.Capacity + 1);
 
             // The string has already been copied into the builder, so the module can be released
             // before returning.
             FreeLibrary(library);
 
-            return lpbuff.ToString();
+            return buffer.ToString();
         }
 
         #region P/Invoke

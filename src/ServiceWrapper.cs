@@ -21,10 +21,10 @@ namespace ServiceManagerTray
         private void LoadDescription()
         {
             // The description comes from HKLM\System\CurrentControlSet\Services\<service name>.
-            RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Services\" + ServiceController.ServiceName);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Services\" + ServiceController.ServiceName);
 
-            var description = RegKey.GetValue("Description") as string;
-            RegKey.Close();
+            var description = key.GetValue("Description") as string;
+            key.Close();
 
             // A missing Description value becomes an empty string, so the StartsWith check below
             // always has a string to test.
